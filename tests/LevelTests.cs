@@ -65,4 +65,101 @@ public class LevelTests : Scene
 		Assert.Equal(2, PlayerPrefs.GetInt("World116Bonus"));
 		Assert.NotNull(GameObject.Find("GUIVictory(Clone)"));
 	}
+
+	[Fact]
+	public void WrongAndLostAcornsLoseTheLevel()
+	{
+		MakeManager();
+		MakeCamera();
+		SceneParam code = MakeCode(1, 1, 1);
+		code.AcornPotentiallyCheckable = 2;
+		code.NbAcorn = 2;
+		Host.Prefab("GUIDefeat");
+		Exit = MakeExit(MakeBall("Acorn"));
+		GameObject wrong = Spawn(MakeBall("RedAcorn"), Vector3.zero);
+		Exit.SendMessage("OnTriggerEnter", wrong.GetComponent<Collider>());
+		Exit.SendMessage("OnTriggerEnter", Make("Leaf").AddComponent<BoxCollider>());
+		Assert.True(wrong.GetComponent<Acorn>().Checked);
+		Assert.Equal(0, code.AcornChecked);
+		Assert.Equal(1, code.AcornPotentiallyCheckable);
+		GameObject lost = MakeBall("Acorn");
+		DestroyIfToLowOnAxe fall = lost.AddComponent<DestroyIfToLowOnAxe>();
+		fall.Axe = DestroyIfToLowOnAxe.Axes.Y;
+		fall.MinValue = -5;
+		lost = Spawn(lost, Vector3.zero);
+		Run(1);
+		Assert.True(lost == null);
+		Assert.True(code.Defeat);
+		Run(0.5f);
+		Assert.NotNull(GameObject.Find("GUIDefeat(Clone)"));
+		Assert.Equal(0, PlayerPrefs.GetInt("World1"));
+	}
+
+	[Fact]
+	public void HudShowsTheCountsOfTheLevel()
+	{
+		MakeManager();
+		SceneParam code = MakeCode(1, 1, 3);
+		code.AcornChecked = 2;
+		code.AcornPotentiallyCheckable = 1;
+		code.NbBonus = 1;
+		GUIText defeat = Make("Defeat").AddComponent<GUIText>();
+		defeat.gameObject.AddComponent<DefeatCounter>();
+		GUIText victory = Make("Victory").AddComponent<GUIText>();
+		victory.gameObject.AddComponent<VictoryCounter>();
+		GUIText balls = Make("Balls").AddComponent<GUIText>();
+		balls.gameObject.AddComponent<GUIBallCounter>();
+		GUIText bonus = Make("Bonus").AddComponent<GUIText>();
+		bonus.gameObject.AddComponent<GUIBonusCounter>();
+		Host.Frame();
+		Assert.Equal("", balls.text);
+		MakeExit(null).GetComponent<ExitBlockCounter>().BlockCounter = 1;
+		MakeExit(null).GetComponent<ExitBlockCounter>().BlockCounter = 2;
+		Host.Frame();
+		Assert.Equal("2/3", defeat.text);
+		Assert.Equal("2", victory.text);
+		Assert.Equal("3", balls.text);
+		Assert.Equal("1 / 3", bonus.text);
+	}
+
+	[Fact]
+	public void VictoryTallyCountsUpAndLightsTheCrownsItReaches()
+	{
+		MakeManager();
+		MakeCamera();
+		SceneParam code = MakeCode(1, 1, 10);
+		code.AcornChecked = 4;
+		code.NbAcorn = 4;
+		code.AcornSpawnerOnScene = true;
+		GameObject tally = Make("Tally", "Counter");
+		tally.AddComponent<GUIText>();
+		VictoryCounterMax counter = tally.AddComponent<VictoryCounterMax>();
+		counter.Speed = 3;
+		Font lit = new Font(), off = new Font();
+		ScoreStar[] stars = new ScoreStar[3];
+		for (int tier = 1; tier <= 3; tier++)
+		{
+			GameObject star = Make("Star" + tier);
+			star.AddComponent<GUITexture>().enabled = false;
+			star.AddComponent<GUIText>();
+			Make("Lit", "TextLit", star).AddComponent<GUIText>();
+			stars[tier - 1] = star.AddComponent<ScoreStar>();
+			stars[tier - 1].Pallier = tier;
+			stars[tier - 1].FontLit = lit;
+			stars[tier - 1].FontOff = off;
+		}
+		Host.Frame();
+		Assert.Equal("5", stars[2].GetComponent<GUIText>().text);
+		Run(1);
+		Assert.Equal("1", tally.GetComponent<GUIText>().text);
+		Assert.Single(Tagged("Ding"));
+		Run(5);
+		Assert.Equal(4, counter.CurrentNb);
+		Assert.NotNull(GameObject.Find("Audio: end"));
+		Assert.True(stars[1].GetComponent<GUITexture>().enabled);
+		Assert.Same(lit, stars[1].GetComponentsInChildren<GUIText>()[1].font);
+		Assert.Same(off, stars[1].GetComponent<GUIText>().font);
+		Assert.False(stars[2].GetComponent<GUITexture>().enabled);
+		Assert.Null(stars[2].GetComponent<GUIText>().font);
+	}
 }
