@@ -162,4 +162,40 @@ public class LevelTests : Scene
 		Assert.False(stars[2].GetComponent<GUITexture>().enabled);
 		Assert.Null(stars[2].GetComponent<GUIText>().font);
 	}
+
+	[Fact]
+	public void ExitParksCheckedAcornsAndIgnoresThemOnceTheLevelIsDecided()
+	{
+		SceneParam code = MakeLevel(1, 2, 1);
+		code.AcornSpawnerOnScene = true;
+		Exit.transform.position = new Vector3(3, 0, 0);
+		Feed(0.2f);
+		GameObject first = Tagged("Ball")[0];
+		Exit.SendMessage("OnTriggerExit", first.GetComponent<Collider>());
+		Assert.Equal(new Vector3(3, 0, 0), first.transform.position);
+		Assert.False(first.rigidbody.useGravity || first.GetComponent<Collider>().enabled);
+		Assert.Equal(50, first.rigidbody.mass);
+		Assert.True(code.Victory);
+		Run(0.5f);
+		Assert.Single(Tagged("Ball"));
+		GameObject late = Spawn(Acorn, Vector3.zero);
+		Exit.SendMessage("OnTriggerEnter", late.GetComponent<Collider>());
+		Assert.False(late.GetComponent<Acorn>().Checked);
+		Assert.Equal(1, code.AcornChecked);
+	}
+
+	[Fact]
+	public void ReplayingALevelKeepsTheBestSavedProgress()
+	{
+		PlayerPrefs.SetInt("World1", 5);
+		PlayerPrefs.SetInt("World13Acorn", 9);
+		PlayerPrefs.SetInt("World13Bonus", 3);
+		MakeLevel(3, 3, 2);
+		Host.Prefab("GUIVictory");
+		Feed(2);
+		Assert.Equal(5, PlayerPrefs.GetInt("World1"));
+		Assert.Equal(9, PlayerPrefs.GetInt("World13Acorn"));
+		Assert.Equal(3, PlayerPrefs.GetInt("World13Bonus"));
+		Assert.Equal(0, PlayerPrefs.GetInt("WorldUnlocked2"));
+	}
 }
