@@ -155,7 +155,7 @@ public class LevelTests : Scene
 		Assert.Single(Tagged("Ding"));
 		Run(5);
 		Assert.Equal(4, counter.CurrentNb);
-		Assert.NotNull(GameObject.Find("Audio: end"));
+		Assert.Equal(1, Named("Audio: end"));
 		Assert.True(stars[1].GetComponent<GUITexture>().enabled);
 		Assert.Same(lit, stars[1].GetComponentsInChildren<GUIText>()[1].font);
 		Assert.Same(off, stars[1].GetComponent<GUIText>().font);

@@ -163,6 +163,7 @@ public class MenuTests : Scene
 		Input.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-50, 0) });
 		Run(0.1f);
 		Assert.Equal(-0.525f, menus.transform.position.x, 3);
+		Assert.Equal(-0.525f, pages[0].transform.position.x, 3);
 		Assert.True(next.DisableMove);
 		Input.SetTouches(new Touch { phase = TouchPhase.Ended });
 		Host.Frame();
@@ -268,13 +269,8 @@ public class MenuTests : Scene
 		Assert.Null(GameObject.Find("Particle(Clone)"));
 		Run(2);
 		Assert.Equal(new Vector3(2, 3, 0), GameObject.Find("Particle(Clone)").transform.position);
-		Assert.Single(FireworkCount());
+		Assert.Equal(1, Named("Particle(Clone)"));
 		Assert.True(fire == null);
-	}
-
-	static List<GameObject> FireworkCount()
-	{
-		return new List<GameObject>(Array.FindAll((GameObject[])GameObject.FindObjectsOfType(typeof(GameObject)), go => go.name == "Particle(Clone)"));
 	}
 
 	[Fact]

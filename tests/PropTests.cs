@@ -142,25 +142,30 @@ public class PropTests : Scene
 		windMove.TimeBetweenChangeAngle = 1;
 		windMove.Speed = 0.2f;
 		GameObject mover = Make("Mover");
-		mover.transform.position = new Vector3(20, 0, 0);
+		mover.transform.position = new Vector3(100, 0, 0);
 		mover.AddComponent<Rigidbody>().useGravity = false;
 		RandomMove random = mover.AddComponent<RandomMove>();
 		random.particle = Particle;
 		random.XMax = random.YMax = random.ZMax = 10;
 		random.XMin = random.YMin = random.ZMin = -10;
 		random.speed = 10;
-		Run(1);
+		bool swungLeft = false, swungRight = false, inward = true;
+		for (int i = 0; i < 200; i++)
+		{
+			Host.Frame();
+			float z = blade.transform.rotation.eulerAngles.z;
+			swungRight |= z > 4.9f && z < 5.1f;
+			swungLeft |= z > 354.9f && z < 355.1f;
+			inward &= mover.rigidbody.velocity.x <= 0;
+		}
+		Assert.True(swungLeft && swungRight && inward);
 		Assert.Equal(90, left.transform.localRotation.eulerAngles.z, 0);
 		Assert.Equal(270, right.transform.localRotation.eulerAngles.z, 0);
-		Assert.Equal(315, cross.transform.rotation.eulerAngles.z, 0);
-		Assert.True(mover.rigidbody.velocity.x < 0);
+		Assert.Equal(180, cross.transform.rotation.eulerAngles.z, 0);
 		Assert.Equal("Particle(Clone)", mover.transform.GetChild(0).name);
-		float tilt = blade.transform.rotation.eulerAngles.z;
-		Assert.True(tilt > 4 && tilt <= 5 || tilt < 356 && tilt >= 355);
 		trap.GetComponent<Trap>().Open = false;
 		Run(2);
 		Assert.Equal(0, left.transform.localRotation.eulerAngles.z, 0);
-		Assert.True(blade.transform.rotation.eulerAngles.z != tilt);
 	}
 
 	[Fact]

@@ -97,6 +97,11 @@ public abstract class Scene
 		}
 	}
 
+	protected static int Named(string name)
+	{
+		return System.Array.FindAll((GameObject[])Object.FindObjectsOfType(typeof(GameObject)), go => go.name == name).Length;
+	}
+
 	protected static GameObject[] Tagged(string tag)
 	{
 		return GameObject.FindGameObjectsWithTag(tag);
