@@ -6,6 +6,7 @@ public class LevelTests : Scene
 {
 	GameObject Acorn;
 	GameObject Exit;
+	GameObject Launcher;
 
 	// A level as its scene holds it: manager, code, camera, one launcher and one exit.
 	SceneParam MakeLevel(int level, int fired, int win)
@@ -15,9 +16,9 @@ public class LevelTests : Scene
 		SceneParam code = MakeCode(1, level, win);
 		Acorn = MakeBall("Acorn");
 		Exit = MakeExit(Acorn);
-		GameObject launcher = Make("Launcher");
-		Make("Model", "Model", launcher).AddComponent<Animation>();
-		GameObject zone = Make("SpawnZone", "Untagged", launcher);
+		Launcher = Make("Launcher");
+		Make("Model", "Model", Launcher).AddComponent<Animation>();
+		GameObject zone = Make("SpawnZone", "Untagged", Launcher);
 		zone.AddComponent<BoxCollider>();
 		SpawnZone spawn = zone.AddComponent<SpawnZone>();
 		spawn.Nb = fired;
@@ -51,6 +52,7 @@ public class LevelTests : Scene
 		SceneParam code = MakeLevel(16, 3, 3);
 		Host.Prefab("GUIVictory");
 		Make("Nut", "Bonus");
+		Make("Plan2D");
 		Feed(0.5f);
 		Assert.True(code.Victory);
 		Assert.Equal(3, Exit.GetComponent<ExitBlockCounter>().BlockCounter);
@@ -64,6 +66,9 @@ public class LevelTests : Scene
 		Assert.Equal(3, PlayerPrefs.GetInt("World116Acorn"));
 		Assert.Equal(2, PlayerPrefs.GetInt("World116Bonus"));
 		Assert.NotNull(GameObject.Find("GUIVictory(Clone)"));
+		Assert.NotNull(GameObject.Find("Plan2D"));
+		Feed(1);
+		Assert.Null(GameObject.Find("Plan2D"));
 	}
 
 	[Fact]
@@ -108,6 +113,7 @@ public class LevelTests : Scene
 		GUIText victory = Make("Victory").AddComponent<GUIText>();
 		victory.gameObject.AddComponent<VictoryCounter>();
 		GUIText balls = Make("Balls").AddComponent<GUIText>();
+		balls.text = "0";
 		balls.gameObject.AddComponent<GUIBallCounter>();
 		GUIText bonus = Make("Bonus").AddComponent<GUIText>();
 		bonus.gameObject.AddComponent<GUIBonusCounter>();
@@ -169,8 +175,12 @@ public class LevelTests : Scene
 		SceneParam code = MakeLevel(1, 2, 1);
 		code.AcornSpawnerOnScene = true;
 		Exit.transform.position = new Vector3(3, 0, 0);
+		Exit.transform.parent = Make("Grid").transform;
 		Feed(0.2f);
 		GameObject first = Tagged("Ball")[0];
+		Assert.Equal(5, first.rigidbody.velocity.z);
+		Assert.Equal("Default", Launcher.transform.GetChild(0).GetComponent<Animation>().playing);
+		Assert.Same(Exit.transform.parent, first.transform.parent);
 		Exit.SendMessage("OnTriggerExit", first.GetComponent<Collider>());
 		Assert.Equal(new Vector3(3, 0, 0), first.transform.position);
 		Assert.False(first.rigidbody.useGravity || first.GetComponent<Collider>().enabled);

@@ -214,7 +214,7 @@ public class MenuTests : Scene
 		Host.Frame();
 		Assert.Equal("WorldMenu1", Click(Button("GUIDebug")));
 		Assert.Equal(15, PlayerPrefs.GetInt("World3"));
-		Assert.Equal(1, PlayerPrefs.GetInt("WorldUnlocked3"));
+		Assert.Equal(1, PlayerPrefs.GetInt("WorldUnlocked2") & PlayerPrefs.GetInt("WorldUnlocked3"));
 	}
 
 	// The end of level buttons, on a level of world, with its Code object.
