@@ -186,12 +186,12 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> found = new List<MonoBehaviour>();
-			foreach (GameObject go in objects)
+			foreach (GameObject go in objects.FindAll(o => o.Running))
 			{
 				foreach (Component c in go.components)
 				{
 					MonoBehaviour behaviour = c as MonoBehaviour;
-					if (go.Running && behaviour != null && behaviour.enabled)
+					if (behaviour != null && behaviour.enabled)
 					{
 						found.Add(behaviour);
 					}
