@@ -165,9 +165,13 @@ namespace UnityEngine
 			}
 		}
 
-		// Calls the method on every script of this object, as the engine does for clicks, triggers and hits.
+		// Calls the method on every script of this object, as the engine does for clicks, triggers and hits; an object that is not running gets nothing.
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!Running)
+			{
+				return;
+			}
 			foreach (Component c in components.ToArray())
 			{
 				MonoBehaviour behaviour = c as MonoBehaviour;
