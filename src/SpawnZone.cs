@@ -65,6 +65,7 @@ public class SpawnZone : MonoBehaviour {
 		if (CurrentNb >= Nb)
 		{
 			Destroy(transform.parent.gameObject);
+			enabled = false;
 			if (!NotExplose)
 			{
 				Am.Play(Sounds[0], GameObject.FindGameObjectWithTag("MainCamera").transform, 0.5f, 0.5f);

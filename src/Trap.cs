@@ -37,8 +37,8 @@ public class Trap : MonoBehaviour
         if (!OneSlap)
         {
             Transform door = GameplayTools.FindChildrenByName(transform, "PorteGauche")[0];
-            door.localRotation = Quaternion.Slerp(door.localRotation, Quaternion.Euler(transform.forward * Angle), speed);
+            door.localRotation = Quaternion.Slerp(door.localRotation, Quaternion.Euler(Vector3.forward * Angle), speed);
         }
-        door2.localRotation = Quaternion.Slerp(door2.localRotation, Quaternion.Euler(transform.forward * -Angle), speed);
+        door2.localRotation = Quaternion.Slerp(door2.localRotation, Quaternion.Euler(Vector3.forward * -Angle), speed);
     }
 }

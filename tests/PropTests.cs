@@ -132,6 +132,7 @@ public class PropTests : Scene
 		GameObject trap = Make("Trap");
 		GameObject left = Make("PorteGauche", "Untagged", trap);
 		GameObject right = Make("PorteDroite", "Untagged", trap);
+		trap.transform.rotation = Quaternion.Euler(0, 90, 0);
 		trap.AddComponent<Trap>().Open = true;
 		WoodCross cross = Make("Cross").AddComponent<WoodCross>();
 		cross.speed = 45;

@@ -33,6 +33,7 @@ namespace UnityEngine
 		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
