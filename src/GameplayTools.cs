@@ -87,10 +87,10 @@ public static class GameplayTools
 	/// </summary>
 	public static Transform findParentWithTag(string tagToFind, Transform startingObject )
 	{
-		for (Transform considerationYouObject = startingObject.transform.parent; considerationYouObject != null; considerationYouObject = considerationYouObject.transform.parent )
+		for (Transform parent = startingObject.transform.parent; parent != null; parent = parent.transform.parent )
 		{
-			if (considerationYouObject.tag == tagToFind){
-				return considerationYouObject.transform;
+			if (parent.tag == tagToFind){
+				return parent.transform;
 			}
 		}
 		return null;
