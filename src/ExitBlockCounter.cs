@@ -31,8 +31,8 @@ public class ExitBlockCounter : MonoBehaviour
 		{
 			// Pitch rises from 0.5 toward 1 as more acorns are checked; with 2 of 4 checked it is
 			// 0.75. Volume is fixed at 0.1.
-			float volume = 0.5f + ((float)GameObject.FindGameObjectWithTag("Code").GetComponent<SceneParam>().AcornChecked/(float)GameObject.Find("Code").GetComponent<SceneParam>().NbAcorn)/2;//Calcul du son en fonction du % de balles restantes
-			GameObject.FindGameObjectWithTag("Manager").GetComponent<AudioManager>().Play(Sound,GameObject.FindGameObjectWithTag("MainCamera").transform.position,0.1f,volume);//Jouer le son
+			float pitch = 0.5f + ((float)GameObject.FindGameObjectWithTag("Code").GetComponent<SceneParam>().AcornChecked/(float)GameObject.Find("Code").GetComponent<SceneParam>().NbAcorn)/2;//Calcul du son en fonction du % de balles restantes
+			GameObject.FindGameObjectWithTag("Manager").GetComponent<AudioManager>().Play(Sound,GameObject.FindGameObjectWithTag("MainCamera").transform.position,0.1f,pitch);//Jouer le son
 			other.gameObject.GetComponent<Acorn>().Checked = true;//La balle est mise a l'etat checked
 			other.rigidbody.mass = 50;//Sa masse est augmentee
 			other.transform.parent = this.transform.parent;
