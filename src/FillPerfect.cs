@@ -22,7 +22,7 @@ public class FillPerfect : MonoBehaviour
 			if(PlayerPrefs.GetInt("World"+CurrentWorld+i+"Acorn") >= GameObject.FindGameObjectWithTag("Manager").GetComponent<LevelPerfectData>().PerfectDataWorld[CurrentWorld-1][Pallier-1][i-1])
 			{
 				// Higher tiers get a smaller z so their crowns draw above the lower ones.
-				GameObject go = Instantiate(Resources.Load("GUICouronne"+Pallier), new Vector3(0,0,5-Pallier), Quaternion.Euler(new Vector3(0,00))) as GameObject;
+				GameObject go = Instantiate(Resources.Load("GUICouronne"+Pallier), new Vector3(0,0,5-Pallier), Quaternion.Euler(Vector3.zero)) as GameObject;
 				go.GetComponent<MenuCoord>().X = ((i-1)%4);
 				go.GetComponent<MenuCoord>().Y = ((i-1)/4);
 				// Marks the crown as earned in the shared Stars table.
@@ -31,7 +31,7 @@ public class FillPerfect : MonoBehaviour
 			}
 			else if (i<plafondMonde)//Si le level n'est pas plus grand que le plafond
 			{
-				GameObject go = Instantiate(Resources.Load("GUIPasCouronne"+Pallier), new Vector3(0,0,5-Pallier), Quaternion.Euler(new Vector3(0,00))) as GameObject;//Creation du repere
+				GameObject go = Instantiate(Resources.Load("GUIPasCouronne"+Pallier), new Vector3(0,0,5-Pallier), Quaternion.Euler(Vector3.zero)) as GameObject;//Creation du repere
 				go.GetComponent<MenuCoord>().X = ((i-1)%4);
 				go.GetComponent<MenuCoord>().Y = ((i-1)/4);
 				go.transform.parent = transform;//Mise du repere en enfant du menu courant
