@@ -98,10 +98,10 @@ public class TeleportZone : MonoBehaviour {
 			for(int i=0;i<nb;i++)
 			{
 				// Debris size is clamped to 4 on x so wide zones don't spawn huge pieces.
-				float x = (float)GetComponent<BoxCollider>().size.x;
+				float x = GetComponent<BoxCollider>().size.x;
 				if(x>4)x=4;
-				float y = (float)GetComponent<BoxCollider>().size.y;
-				float z = (float)GetComponent<BoxCollider>().size.z;
+				float y = GetComponent<BoxCollider>().size.y;
+				float z = GetComponent<BoxCollider>().size.z;
 
 				float div = 1f;
 				float px= Random.Range(-x/div,x/div);
