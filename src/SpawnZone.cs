@@ -49,14 +49,14 @@ public class SpawnZone : MonoBehaviour {
 				Timer = Time.time;
 				
 				//instantiate
-				GameObject Target = Instantiate(Acorn, transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+				GameObject NewAcorn = Instantiate(Acorn, transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
 				Instantiate(Particles[0], transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(new Vector3(90,0,0)));
 
 				float AjoutPitch = Random.Range(0.8f,1.2f);
 				Am.Play(Sounds[0], GameObject.FindGameObjectWithTag("MainCamera").transform, volume, AjoutPitch);
-				Target.transform.localScale *= SizeRatio;
-				Target.transform.LookAt(Target.transform.position + transform.parent.right * Force);
-				Target.rigidbody.velocity = transform.parent.forward * Force;
+				NewAcorn.transform.localScale *= SizeRatio;
+				NewAcorn.transform.LookAt(NewAcorn.transform.position + transform.parent.right * Force);
+				NewAcorn.rigidbody.velocity = transform.parent.forward * Force;
 				GameplayTools.FindChildrenWithTag(transform.parent, "Model")[0].GetComponent<Animation>().Stop();
 				GameplayTools.FindChildrenWithTag(transform.parent, "Model")[0].GetComponent<Animation>().Play();
 			}
