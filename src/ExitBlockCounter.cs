@@ -63,7 +63,7 @@ public class ExitBlockCounter : MonoBehaviour
 		{
 			other.transform.position = transform.position;
 			other.collider.enabled = false;
-			other.rigidbody.velocity = new Vector3(0,0,0);
+			other.rigidbody.velocity = Vector3.zero;
 			other.rigidbody.useGravity = false;
 		}
 	}

@@ -49,7 +49,7 @@ public class SpawnZone : MonoBehaviour {
 				Timer = Time.time;
 				
 				//instantiate
-				GameObject NewAcorn = Instantiate(Acorn, transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(new Vector3(0,0,0))) as GameObject;
+				GameObject NewAcorn = Instantiate(Acorn, transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(Vector3.zero)) as GameObject;
 				Instantiate(Particles[0], transform.parent.position + transform.parent.forward * 1, Quaternion.Euler(new Vector3(90,0,0)));
 
 				float AjoutPitch = Random.Range(0.8f,1.2f);
